@@ -1,0 +1,82 @@
+using UnityEngine;
+using System.Collections;
+
+public class OcXoay : MonoBehaviour {
+	public string direction;
+	public float moveSpeed;
+	public float moveSpeedY;
+	
+	public bool hasExplosion;
+	public bool hasFinishExplosion;
+	
+	public float delayExplosionTime;
+	private bool check;
+	
+	public string name = "Explosion";
+	
+	void Update(){
+		if (!hasExplosion){
+			Vector2 position = transform.position;
+			position.x += moveSpeed*GetIntDirection()*Time.deltaTime;
+			position.y += moveSpeedY * Time.deltaTime;
+			transform.position = position;
+		}
+	}
+	
+	public void SetDirection(string direction){
+		this.direction = direction;
+	}
+	
+	public int GetIntDirection(){
+		if (transform.rotation.eulerAngles.y == 0)
+			return 1;
+		
+		return -1;
+	}
+	
+	private void OnTriggerEnter2D(Collider2D other){
+		if (other.tag == "Enemy"){
+			if (!check){
+				check = true;
+				StartCoroutine(DelayExplosion());
+			}
+			
+			if (!hasFinishExplosion && check){
+				other.gameObject.GetComponent<AbstractEnemyScript>().DieBySkill();
+			}
+		}
+	}
+	
+	public IEnumerator DelayExplosion(){
+		yield return new WaitForSeconds(delayExplosionTime);
+		
+		GetComponent<Animator>().Play(name);
+		hasExplosion = true;
+		
+		MakeExplosionSound();
+	}
+	
+	public void RemoveObject(){
+		Destroy(gameObject);
+	}
+	
+	public void Dissapear(){
+		hasFinishExplosion = true;
+	}
+	
+	public void MakeExplosionSound(){
+		SoundManager.Instance.MakeExplosionSound();
+	}
+	
+	public void MakeBlastSound(){
+		SoundManager.Instance.MakeBlastSound();
+	}
+	
+	public void Remove(){
+		Destroy(this.gameObject);
+	}
+	
+	private void OnBecameInvisible(){
+		Destroy(this.gameObject);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayerControlerInTutorial : PlayerController {
+
+	void Update() {
+	
+	}
+}

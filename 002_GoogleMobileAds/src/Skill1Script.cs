@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Skill1Script : AbstractSkill1
+{
+   public string name;
+   public GameObject skillEffect;
+   public Transform skillTransform;
+    public override void UseSkill()
+    {
+      StopOtherSkillThread();
+      animator.Play(name);
+      PlayerController.Instance.UseSkill();
+    }
+    public override void TurnLeft()
+    {
+      PlayerController.Instance.ChangeDirection("left");
+    }
+    public override void TurnRight()
+    {
+      PlayerController.Instance.ChangeDirection("right");
+    }
+    public void GenSkillEffect(){
+       SoundManager.Instance.MakeLightingSound();
+      GameObject skillEffectObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+    }
+}

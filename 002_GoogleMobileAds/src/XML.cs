@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class XML : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -12,5 +12,3 @@ public enum GameState
 	Paused,
 	Continue
 }
-
-public delegate void OnStateChangeHandler();

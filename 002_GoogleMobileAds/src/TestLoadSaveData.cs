@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Stores.Tools.Xml;
 
 public class TestLoadSaveData : MonoBehaviour {
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BoxPointLeft : MonoBehaviour {
+	public static BoxPointLeft instance;
+
+	void Awake(){
+		instance = this;
+	}
+}

@@ -40,6 +40,13 @@ namespace UnityEngine
 
         internal static void Print(string line) { Out.WriteLine(line); }
 
+        /// <summary>An exception in a script is printed and the frame goes on, as in Unity.</summary>
+        internal static void Report(Exception e, string where)
+        {
+            Print("[exception] " + e.GetType().Name + ": " + e.Message + " in " + where);
+            Print(e.StackTrace);
+        }
+
         // ----- entry points for the host -----
 
         public static void RegisterScene(int index, Action builder) { builders[index] = builder; }
@@ -82,7 +89,8 @@ namespace UnityEngine
             animator.clips = clips.ToDictionary(c => c.name);
         }
 
-        /// <summary>Destroys everything, kept objects too, and starts time again.</summary>
+        /// <summary>Destroys everything, kept objects too, and starts time again, as a new run of
+        /// the program would; PlayerPrefs are read again from their file.</summary>
         public static void Reset()
         {
             foreach (GameObject go in live.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
@@ -95,6 +103,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Feed(null, null);
             Physics2D.Reset();
+            PlayerPrefs.Reload();
         }
 
         /// <summary>Runs one frame of 1/60 s.</summary>
@@ -411,8 +420,7 @@ namespace UnityEngine
             try { result = m.Invoke(b, args); }
             catch (TargetInvocationException e)
             {
-                Print("[exception] " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + b.GetType().Name + "." + m.Name);
-                Print(e.InnerException.StackTrace);
+                Report(e.InnerException, b.GetType().Name + "." + m.Name);
                 return;
             }
             var routine = result as IEnumerator;
@@ -468,8 +476,7 @@ namespace UnityEngine
                 try { more = top.MoveNext(); }
                 catch (Exception e)
                 {
-                    Print("[exception] " + e.GetType().Name + ": " + e.Message + " in coroutine of " + c.owner.GetType().Name);
-                    Print(e.StackTrace);
+                    Report(e, "a coroutine of " + c.owner.GetType().Name);
                     more = false;
                     c.stack.Clear();
                     c.stack.Push(top);

@@ -55,6 +55,9 @@ namespace UnityEngine
             return (T)Engine.Clone(original, null, null, parent);
         }
 
+        /// <summary>The live components of that type on active objects, in creation order.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component { return Engine.Components<T>().ToArray(); }
+
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
         public static void Destroy(Object obj, float t)
@@ -142,6 +145,11 @@ namespace UnityEngine
         public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }
 
         public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true); }
+
+        public static GameObject Find(string name)
+        {
+            return Engine.Live.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+        }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {

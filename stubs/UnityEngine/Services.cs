@@ -140,6 +140,8 @@ namespace UnityEngine
             }
         }
 
+        internal static void Reload() { values = null; }
+
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }

@@ -26,6 +26,8 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentRef == null ? this : parentRef.root; } }
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -17,7 +17,14 @@ namespace UnityEngine.Events
 
         public void AddListener(Action call) { listeners.Add(call); }
 
-        public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
+        public void Invoke()
+        {
+            foreach (Action a in listeners.ToArray())
+            {
+                try { a(); }
+                catch (Exception e) { Engine.Report(e, "a listener"); }
+            }
+        }
     }
 
     public class UnityEvent<T0>
@@ -26,7 +33,14 @@ namespace UnityEngine.Events
 
         public void AddListener(Action<T0> call) { listeners.Add(call); }
 
-        public void Invoke(T0 arg) { foreach (Action<T0> a in listeners.ToArray()) a(arg); }
+        public void Invoke(T0 arg)
+        {
+            foreach (Action<T0> a in listeners.ToArray())
+            {
+                try { a(arg); }
+                catch (Exception e) { Engine.Report(e, "a listener"); }
+            }
+        }
     }
 }
 

@@ -68,6 +68,9 @@ public static class Kit
         ads.fullAdsId = "interstitial-unit";
         ads.rewardAdsId = "reward-video-unit";
         ads.appPackage = "com.example.tapgame";
-        Add<GameService>("GameService");
+        Add<GameService>("GameService").connectionCheckUrl = ConnectionCheckUrl;
     }
+
+    /// <summary>Where GameService checks the connection: this machine, never an outside address.</summary>
+    public static string ConnectionCheckUrl = "http://127.0.0.1:8080/";
 }

@@ -45,6 +45,7 @@ public class AdmobManager : MonoBehaviour
 		if (Instance == null)
 		{
 			Instance = this;
+			isRemoveAds = PlayerPrefs.GetInt("removeAds") == 1;
 			//kick off our fun!
 			DontDestroyOnLoad(gameObject);
 			//request banner
@@ -80,6 +81,8 @@ public class AdmobManager : MonoBehaviour
 	//show full banner
 	public void ShowFullBanner()
 	{
+		if (isRemoveAds)
+			return;
 		if (interstitial.IsLoaded())
 		{
 			interstitial.Show();
@@ -119,6 +122,8 @@ public class AdmobManager : MonoBehaviour
 	//show banner
 	public void ShowBanner()
 	{
+		if(isRemoveAds)
+			return;
 		if(!hasLoadBanner)
 		{
 			//adv failed to load last time, request again

@@ -150,7 +150,7 @@ public class DataScript : MonoBehaviour
 	
 	public bool IsBuyRemoveAds()
 	{
-		return false;
+		return PlayerPrefs.GetInt("removeAds") == 1;
 	}
 	
 	public int GetCurrentHealth()

@@ -9,6 +9,7 @@ public class GameService : MonoBehaviour {
 
     public int hiScore = 100;
     private string leaderBoardId = "Anime War LeaderBoard";
+    public string connectionCheckUrl = "http://google.com";
 
     void Awake()
     {
@@ -25,19 +26,23 @@ public class GameService : MonoBehaviour {
 
     public void ManualConnect()
     {
+        Social.localUser.Authenticate(success => { if (success) OnPlayerConnected(); else OnPlayerDisconnected(); });
     }
 
     public bool HasConnected()
     {
-        return false;
+        return Social.localUser.authenticated;
     }
 
     public void ShowLeaderBoard()
     {
+        Social.ShowLeaderboardUI();
     }
 
     public void SubmitScore()
     {
+        hiScore = PlayerPrefs.GetInt("HiScore");
+        Social.ReportScore(hiScore, leaderBoardId, success => { });
     }
 
     private void OnPlayerConnected()
@@ -52,7 +57,7 @@ public class GameService : MonoBehaviour {
 
     public bool CheckConnection()
     {
-        string HtmlText = GetHtmlFromUri("http://google.com");
+        string HtmlText = GetHtmlFromUri(connectionCheckUrl);
 
         if (HtmlText == string.Empty)
         {

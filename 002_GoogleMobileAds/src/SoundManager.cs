@@ -165,7 +165,7 @@ public class SoundManager : MonoBehaviour
 
     public void MakeClickSound()
     {
-        MakeNormalSound(switchSound);
+        MakeNormalSound(click_tach);
     }
 
     public void MakeSwitchSound()

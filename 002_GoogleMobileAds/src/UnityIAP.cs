@@ -120,6 +120,7 @@ public class UnityIAP : MonoBehaviour,IStoreListener {
 			DataScript.Instance.RemoveAds();
 			AdmobManager.Instance.isRemoveAds = true;
 			AdmobManager.Instance.HideBanner();
+			removeAdsButton.SetActive(false);
 		}
 
 		// A consumable product has been purchased by this user.

@@ -104,6 +104,7 @@ namespace UnityEngine
             Input.Feed(null, null);
             Physics2D.Reset();
             PlayerPrefs.Reload();
+            Social.Reset();
         }
 
         /// <summary>Runs one frame of 1/60 s.</summary>

@@ -23,6 +23,7 @@ public static class Host
     public static void Start()
     {
         Engine.RegisterScene(0, MenuScene.Build);
+        Engine.RegisterScene(1, BattleScene.Build);
         Engine.LoadScene(0);
         Engine.Step();
     }
@@ -88,7 +89,7 @@ public static class Host
         if (player != null && player.gameObject.activeInHierarchy)
             Engine.Out.WriteLine("fighter " + player.name + " at " + player.transform.position + ", health " + player.currentHealth + "/" + player.maxHealth);
         foreach (AbstractEnemyScript enemy in UnityEngine.Object.FindObjectsOfType<AbstractEnemyScript>())
-            Engine.Out.WriteLine("enemy " + enemy.name + " at " + enemy.transform.position);
+            Engine.Out.WriteLine("enemy " + enemy.name + " at " + enemy.transform.position + (enemy.tag == "Enemy_Die" ? " (dying)" : ""));
     }
 
     static void Show(Transform t, int depth)
@@ -97,10 +98,11 @@ public static class Host
         var text = t.GetComponent<Text>();
         var button = t.GetComponent<Button>();
         var toggle = t.GetComponent<Toggle>();
-        if (button != null) line = "button " + t.name + (button.interactable ? "" : " (not interactable)");
+        float cooldown = t.GetComponentsInChildren<Image>().Where(i => i.transform != t).Select(i => i.fillAmount).DefaultIfEmpty(0f).Max();
+        if (button != null) line = "button " + t.name + (button.interactable ? "" : " (not interactable)") + (cooldown > 0 ? " (cooling down " + (int)(cooldown * 100) + "%)" : "");
         else if (toggle != null) line = "toggle " + t.name + (toggle.isOn ? " on" : " off");
         else if (text != null && text.enabled) line = "text " + t.name + ": " + text.text;
-        else if (t.childCount > 0) line = "panel " + t.name;
+        else if (t.GetComponentsInChildren<Selectable>().Length + t.GetComponentsInChildren<Text>().Length > 0) line = "panel " + t.name;
         if (line != null) Engine.Out.WriteLine(new string(' ', 2 * depth) + line);
         for (int i = 0; i < t.childCount; i++)
             if (t.GetChild(i).gameObject.activeSelf) Show(t.GetChild(i), depth + 1);

@@ -3,6 +3,7 @@
  * blank art and sound, and the persistent managers that every scene holds.
  */
 using System;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,6 +54,43 @@ public static class Kit
         var sprites = new Sprite[count];
         for (int i = 0; i < count; i++) sprites[i] = Blank(name + i);
         return sprites;
+    }
+
+    /// <summary>A clip that plays once; each event is "time Function" or "time Function parameter".</summary>
+    public static AnimationClip Clip(string name, float length, params string[] events)
+    {
+        return new AnimationClip(name, length, false, Events(events));
+    }
+
+    public static AnimationClip Loop(string name, float length, params string[] events)
+    {
+        return new AnimationClip(name, length, true, Events(events));
+    }
+
+    static AnimationEvent[] Events(string[] events)
+    {
+        var list = new AnimationEvent[events.Length];
+        for (int i = 0; i < events.Length; i++)
+        {
+            string[] parts = events[i].Split(' ');
+            var e = new AnimationEvent { time = float.Parse(parts[0], CultureInfo.InvariantCulture), functionName = parts[1] };
+            if (parts.Length > 2)
+            {
+                e.stringParameter = parts[2];
+                float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out e.floatParameter);
+                int.TryParse(parts[2], out e.intParameter);
+            }
+            list[i] = e;
+        }
+        return list;
+    }
+
+    /// <summary>An Animator whose states are these clips, the first one the default.</summary>
+    public static Animator Anim(GameObject go, params AnimationClip[] clips)
+    {
+        var animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
+        Engine.SetClips(animator, clips);
+        return animator;
     }
 
     /// <summary>DataScript, SoundManager, AdmobManager and GameService: in every scene; their

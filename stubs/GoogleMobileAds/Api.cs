@@ -89,7 +89,7 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        static readonly RewardBasedVideoAd instance = new RewardBasedVideoAd();
+        static RewardBasedVideoAd instance = new RewardBasedVideoAd();
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdStarted;
@@ -97,6 +97,9 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
 
         public static RewardBasedVideoAd Instance { get { return instance; } }
+
+        /// <summary>A new run of the program starts with a new ad service.</summary>
+        internal static void Reset() { instance = new RewardBasedVideoAd(); }
 
         public void LoadAd(AdRequest request, string adUnitId) { loaded = true; }
 

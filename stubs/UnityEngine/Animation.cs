@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Unity engine (not Unity's code): the Animator. Its states are AnimationClips
  * (name, length, loop) with AnimationEvents that the host supplies, as Unity's assets would
- * (Engine.SetClips). Play(state) starts a state from its beginning unless it is already the
+ * (Engine.SetClips; the first clip is the default state, played again each time the object is
+ * activated). Play(state) starts a state from its beginning unless it is already the
  * current one, as Unity's Play does; each frame an enabled Animator advances (on real frame time
  * when updateMode is UnscaledTime) and an event fires when the state's time passes it, sent to
  * the GameObject's behaviours like SendMessage.
@@ -54,6 +55,7 @@ namespace UnityEngine
     {
         internal Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         public AnimatorUpdateMode updateMode;
+        internal string defaultState;
         string state;
         float stateTime;
         [NonSerialized] int plays;
@@ -67,6 +69,13 @@ namespace UnityEngine
                 return;
             }
             state = stateName;
+            stateTime = 0f;
+            plays++;
+        }
+
+        internal void Rebind()
+        {
+            state = defaultState;
             stateTime = 0f;
             plays++;
         }

@@ -87,6 +87,8 @@ namespace UnityEngine
         public static void SetClips(Animator animator, params AnimationClip[] clips)
         {
             animator.clips = clips.ToDictionary(c => c.name);
+            animator.defaultState = clips.Length > 0 ? clips[0].name : null;
+            animator.Rebind();
         }
 
         /// <summary>Destroys everything, kept objects too, and starts time again, as a new run of
@@ -105,6 +107,7 @@ namespace UnityEngine
             Physics2D.Reset();
             PlayerPrefs.Reload();
             Social.Reset();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
         }
 
         /// <summary>Runs one frame of 1/60 s.</summary>
@@ -147,7 +150,7 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { live.Add(go); }
 
-        static IEnumerable<GameObject> ActiveSubtree(GameObject go)
+        internal static IEnumerable<GameObject> ActiveSubtree(GameObject go)
         {
             yield return go;
             foreach (Transform child in go.transform.children.ToList())
@@ -202,6 +205,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in ActiveSubtree(root).ToList())
             {
+                foreach (Animator a in go.components.OfType<Animator>()) a.Rebind();
                 foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (b.destroyed || !go.activeInHierarchy) continue;

@@ -129,17 +129,12 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
+
+        /// <summary>On this object and its active children, depth first.</summary>
+        public T[] GetComponentsInChildren<T>()
         {
-            T own = GetComponent<T>();
-            if (own != null && !own.Equals(null)) return own;
-            foreach (Transform child in transform.children)
-            {
-                if (!child.gameObject.activeInHierarchy) continue;
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null && !found.Equals(null)) return found;
-            }
-            return default(T);
+            return Engine.ActiveSubtree(this).SelectMany(g => g.GetComponents<T>()).ToArray();
         }
 
         public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }
@@ -154,6 +149,11 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Engine.Live.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Engine.Live.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
     }
 
@@ -170,6 +170,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObjectRef.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObjectRef.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObjectRef.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return gameObjectRef.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName) { gameObjectRef.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObjectRef.SendMessage(methodName, value); }
     }

@@ -106,7 +106,8 @@ public static class BattleScene
         Kit.Btn("VideoNo", controller.rewardVideoPanel.transform, controller.ClickNo);
     }
 
-    static void BuildEffects()
+    /// <summary>Hit and skill effects and the drops; the tutorial's strikes need them too.</summary>
+    public static void BuildEffects()
     {
         var helper = Kit.Obj("SpecialEffectsHelper").AddComponent<SpecialEffectsHelper>();
         helper.effects = new ParticleSystem[6];

@@ -116,7 +116,7 @@ public static class Enemies
         enemy.yForce = 300f;
         return Prefab(enemy, Common(
             Kit.Clip("Teleport", 0.4f, "0.4 Teleport"),
-            Kit.Clip("Appear", 0.4f, "0.2 ChangeTagToAppear", "0.4 SetNonTeleporting")));
+            Kit.Clip("Appear", 0.4f, "0 ChangeTagToAppear", "0.4 SetNonTeleporting")));
     }
 
     static GameObject Appearing(AppearableEnemy enemy, float percentSkillAttack)

@@ -4,6 +4,7 @@
  * health bar, miss animation, throw point and thrown item, and the clips whose animation events
  * make each move run through to its end.
  */
+using System.Linq;
 using UnityEngine;
 
 public static class Fighters
@@ -20,15 +21,38 @@ public static class Fighters
 
     static GameObject Fighter(int id, Transform parent, GameObject thrown)
     {
-        GameObject go = Kit.Obj("Fighter" + id, parent, false);
+        PlayerController player = Body<PlayerController>("Fighter" + id, parent);
+        GameObject go = player.gameObject;
+        player.throwItem = thrown;
+        go.AddComponent<HealthItem>().effect = Effect("HealEffect", go.transform);
+        go.AddComponent<ManaItem>().effect = Effect("ManaEffect", go.transform);
+        go.AddComponent<BlinkScript>();
+        go.AddComponent<Skill1>().skillName = "Skill1";
+        go.AddComponent<Skill2>().skillName = "Skill2";
+        go.AddComponent<SkillCenter>().skillName = "SkillCenter";
+        go.GetComponent<Skill1>().delayToReturnIdle = go.GetComponent<Skill2>().delayToReturnIdle = 0.2f;
+        go.GetComponent<SkillCenter>().delayToReturnIdle = 0.2f;
+        Kit.Anim(go, Moves(
+            Kit.Clip("Skill1", 0.8f, "0.8 AutoReturnIdleAfterSkill1"),
+            Kit.Clip("Skill2", 0.8f, "0.8 AutoReturnIdleAfterSkill2"),
+            Kit.Clip("SkillCenter", 1.2f, "1.2 AutoReturnIdleAfterSkillCenter")));
+        return go;
+    }
+
+    /// <summary>A fighter's body, tagged Player and inactive, with its controller and the parts
+    /// the controller reads: renderer, kinematic body, collider, ray detector, health bar, miss
+    /// animation and throw point.</summary>
+    public static T Body<T>(string name, Transform parent) where T : PlayerController
+    {
+        GameObject go = Kit.Obj(name, parent, false);
         go.tag = "Player";
         go.transform.position = new Vector3(0f, -1f, 0f);
-        go.AddComponent<SpriteRenderer>().sprite = Kit.Blank("fighter" + id, 1f, 2f);
+        go.AddComponent<SpriteRenderer>().sprite = Kit.Blank(name, 1f, 2f);
         go.AddComponent<Rigidbody2D>().isKinematic = true;
         go.AddComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
         go.AddComponent<DetectorCollision>();
 
-        var player = go.AddComponent<PlayerController>();
+        var player = go.AddComponent<T>();
         player.canGetHit = true;
         player.moveSpeed = 15f;
         player.distanceMove = 3f;
@@ -48,18 +72,14 @@ public static class Fighters
         Kit.Anim(player.missAnimation, Kit.Clip("Miss", 0.4f, "0.4 Disable"));
         player.throwPosition = Kit.Obj("ThrowPoint", go.transform).transform;
         player.throwPosition.localPosition = new Vector3(0.6f, 0.2f, 0f);
-        player.throwItem = thrown;
+        return player;
+    }
 
-        go.AddComponent<HealthItem>().effect = Effect("HealEffect", go.transform);
-        go.AddComponent<ManaItem>().effect = Effect("ManaEffect", go.transform);
-        go.AddComponent<BlinkScript>();
-        go.AddComponent<Skill1>().skillName = "Skill1";
-        go.AddComponent<Skill2>().skillName = "Skill2";
-        go.AddComponent<SkillCenter>().skillName = "SkillCenter";
-        go.GetComponent<Skill1>().delayToReturnIdle = go.GetComponent<Skill2>().delayToReturnIdle = 0.2f;
-        go.GetComponent<SkillCenter>().delayToReturnIdle = 0.2f;
-
-        Kit.Anim(go,
+    /// <summary>The moves every fighter has, then its own skill states.</summary>
+    public static AnimationClip[] Moves(params AnimationClip[] skills)
+    {
+        var moves = new[]
+        {
             Kit.Loop("Idle", 1f, "0 PreventIsUsingSkillTrueWhenIdle"),
             Kit.Loop("Move", 0.3f),
             Kit.Clip("Attack1", 0.3f, "0.1 CastAttack"),
@@ -67,10 +87,8 @@ public static class Fighters
             Kit.Clip("Attack3", 0.3f, "0.1 CastAttack"),
             Kit.Clip("Throw", 0.3f, "0.1 ThrowItem"),
             Kit.Clip("Dying", 1f),
-            Kit.Clip("Skill1", 0.8f, "0.8 AutoReturnIdleAfterSkill1"),
-            Kit.Clip("Skill2", 0.8f, "0.8 AutoReturnIdleAfterSkill2"),
-            Kit.Clip("SkillCenter", 1.2f, "1.2 AutoReturnIdleAfterSkillCenter"));
-        return go;
+        };
+        return moves.Concat(skills).ToArray();
     }
 
     /// <summary>A one-shot effect that hides itself when its clip ends.</summary>

@@ -24,6 +24,7 @@ public static class Host
     {
         Engine.RegisterScene(0, MenuScene.Build);
         Engine.RegisterScene(1, BattleScene.Build);
+        Engine.RegisterScene(2, TutorialScene.Build);
         Engine.LoadScene(0);
         Engine.Step();
     }
@@ -88,6 +89,9 @@ public static class Host
         PlayerController player = PlayerController.Instance;
         if (player != null && player.gameObject.activeInHierarchy)
             Engine.Out.WriteLine("fighter " + player.name + " at " + player.transform.position + ", health " + player.currentHealth + "/" + player.maxHealth);
+        TutorialControler tutorial = TutorialControler.instance;
+        if (tutorial != null && tutorial.tutorialHand.activeInHierarchy)
+            Engine.Out.WriteLine("hand points " + (tutorial.tutorialHand.transform.position.x > 0 ? "right" : "left"));
         foreach (AbstractEnemyScript enemy in UnityEngine.Object.FindObjectsOfType<AbstractEnemyScript>())
             Engine.Out.WriteLine("enemy " + enemy.name + " at " + enemy.transform.position + (enemy.tag == "Enemy_Die" ? " (dying)" : ""));
     }

@@ -4,6 +4,7 @@
  * start disabled), the edge markers, the effects and drops, the buttons, the 22 fighters and the
  * enemy prefabs.
  */
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -139,32 +140,14 @@ public static class BattleScene
 
     static void BuildButtons(Transform canvas, UIController ui)
     {
-        var throwControl = Kit.Obj("ThrowButtons", canvas).AddComponent<ThrowButtonsControl>();
-        var throwLeft = SkillButton<ThrowButton>("ThrowLeft", canvas, 1f);
-        var throwRight = SkillButton<ThrowButton>("ThrowRight", canvas, 1f);
-        throwLeft.foreGround = Cooldown(throwLeft);
-        throwRight.foreGround = Cooldown(throwRight);
-        throwLeft.GetComponent<Button>().onClick.AddListener(throwLeft.ThrowLeft);
-        throwRight.GetComponent<Button>().onClick.AddListener(throwRight.ThrowRight);
-        throwControl.throwButtons = new[] { throwLeft, throwRight };
-
+        Kit.Obj("ThrowButtons", canvas).AddComponent<ThrowButtonsControl>().throwButtons =
+            Pair<ThrowButton>("Throw", canvas, 1f, (b, i) => b.foreGround = i, b => b.ThrowLeft, b => b.ThrowRight);
         var skill1Control = Kit.Obj("Skill1Buttons", canvas).AddComponent<Skill1ButtonsControl>();
-        var skill1Left = SkillButton<Skill1Button>("Skill1Left", canvas, 2f);
-        var skill1Right = SkillButton<Skill1Button>("Skill1Right", canvas, 2f);
-        skill1Left.foreGround = Cooldown(skill1Left);
-        skill1Right.foreGround = Cooldown(skill1Right);
-        skill1Left.GetComponent<Button>().onClick.AddListener(skill1Left.UseSkillLeft);
-        skill1Right.GetComponent<Button>().onClick.AddListener(skill1Right.UseSKillRight);
-        skill1Control.skillButtons = new[] { skill1Left, skill1Right };
-
+        skill1Control.skillButtons = Pair<Skill1Button>("Skill1", canvas, 2f, (b, i) => b.foreGround = i, b => b.UseSkillLeft, b => b.UseSKillRight);
         var skill2Control = Kit.Obj("Skill2Buttons", canvas).AddComponent<Skill2ButtonsControl>();
-        var skill2Left = SkillButton<Skill2Button>("Skill2Left", canvas, 2f);
-        var skill2Right = SkillButton<Skill2Button>("Skill2Right", canvas, 2f);
-        skill2Left.foreGround = Cooldown(skill2Left);
-        skill2Right.foreGround = Cooldown(skill2Right);
-        skill2Left.GetComponent<Button>().onClick.AddListener(skill2Left.UseSkillLeft);
-        skill2Right.GetComponent<Button>().onClick.AddListener(skill2Right.UseSKillRight);
-        skill2Control.skillButtons = new[] { skill2Left, skill2Right };
+        skill2Control.skillButtons = Pair<Skill2Button>("Skill2", canvas, 2f, (b, i) => b.foreGround = i, b => b.UseSkillLeft, b => b.UseSKillRight);
+        Skill1Button skill1Left = skill1Control.skillButtons[0], skill1Right = skill1Control.skillButtons[1];
+        Skill2Button skill2Left = skill2Control.skillButtons[0], skill2Right = skill2Control.skillButtons[1];
 
         var center = SkillButton<SkillCenterButton>("SkillCenter", canvas, 2f);
         center.foreGround = Cooldown(center);
@@ -186,6 +169,8 @@ public static class BattleScene
         ui.spriteBtnCenterForCharacter = Kit.Blanks("centre skill ", 22);
         ui.spriteHeadIconForCharacter = Kit.Blanks("head ", 22);
 
+        BuildOtherFamilyButtons(canvas);
+
         ui.btnHealth = Disabled(Kit.Btn("UseHealth", canvas, null).gameObject.AddComponent<Btn_HealthItem>());
         ui.btnHealth.GetComponent<Button>().onClick.AddListener(ui.btnHealth.Use);
         Kit.Txt("HealthCount", ui.btnHealth.transform).tag = "HealthButton";
@@ -193,6 +178,29 @@ public static class BattleScene
         ui.btnMana.GetComponent<Button>().onClick.AddListener(ui.btnMana.Use);
         Kit.Txt("ManaCount", ui.btnMana.transform).tag = "ManaButton";
         ui.btnMana.buttons = new[] { skill1Left.gameObject, skill1Right.gameObject, skill2Left.gameObject, skill2Right.gameObject, center.gameObject };
+    }
+
+    /// <summary>The buttons of the fighters with the other skill family (AbstractSkill1, 2, 3 and
+    /// Centre), beside the first set.</summary>
+    static void BuildOtherFamilyButtons(Transform canvas)
+    {
+        var special = SkillButton<Skill1ButtonRight>("Skill1Special", canvas, 3f);
+        special.foreGround = Cooldown(special);
+        special.GetComponent<Button>().onClick.AddListener(special.UseSKill);
+        Kit.Btn("Skill2Special", canvas, () => AbstractSkill2.instance.UseSkill());
+        Kit.Btn("CentreSpecial", canvas, () => AbstractSkillCenter.instance.UseSkill());
+        Kit.Obj("Skill3Buttons", canvas).AddComponent<Skill3ButtonsControl>().skillButtons =
+            Pair<Skill3Button>("Skill3", canvas, 6f, (b, i) => b.foreGround = i, b => b.UseSkillLeft, b => b.UseSKillRight);
+    }
+
+    /// <summary>A left and a right button of one kind, each with its cooldown overlay.</summary>
+    static T[] Pair<T>(string name, Transform canvas, float coolTimeMax, Action<T, Image> overlay, Func<T, Action> left, Func<T, Action> right) where T : AbstractButtonSkill
+    {
+        var pair = new[] { SkillButton<T>(name + "Left", canvas, coolTimeMax), SkillButton<T>(name + "Right", canvas, coolTimeMax) };
+        foreach (T button in pair) overlay(button, Cooldown(button));
+        pair[0].GetComponent<Button>().onClick.AddListener(left(pair[0]));
+        pair[1].GetComponent<Button>().onClick.AddListener(right(pair[1]));
+        return pair;
     }
 
     /// <summary>A skill-style button: the skinned Image, the Button and its cooldown script.</summary>
@@ -220,7 +228,7 @@ public static class BattleScene
         generator.background = Engine.MakePrefab(tile);
         generator.currentBackgrounds = new System.Collections.Generic.List<GameObject>();
         for (int i = -1; i <= 1; i++)
-            generator.currentBackgrounds.Add(Object.Instantiate(tile, new Vector3(12f * i, 0f, 5f), Quaternion.identity));
+            generator.currentBackgrounds.Add(UnityEngine.Object.Instantiate(tile, new Vector3(12f * i, 0f, 5f), Quaternion.identity));
         generator.upTextColors = new[] { Color.white, new Color(1f, 0.9f, 0.6f, 1f), new Color(0.8f, 0.9f, 1f, 1f) };
         generator.downTextColors = new[] { new Color(0.2f, 0.2f, 0.2f, 1f), new Color(0.3f, 0.2f, 0.1f, 1f), Color.white };
         generator.upTexts = new[] { GameObject.Find("Score").GetComponent<Text>() };

@@ -57,7 +57,11 @@ namespace UnityEngine
         public float gravityScale = 1f;
         public float mass = 1f;
 
-        public void AddForce(Vector2 force) { velocity += force / mass * Time.fixedDeltaTime; }
+        /// <summary>A kinematic body takes no force.</summary>
+        public void AddForce(Vector2 force)
+        {
+            if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime;
+        }
     }
 
     public struct RaycastHit2D

@@ -28,6 +28,7 @@ namespace UnityEngine
         public Transform root { get { return parentRef == null ? this : parentRef.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
+        public Transform Find(string name) { return children.Find(c => c.name == name); }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -177,8 +177,11 @@ public class BattleTests
         bool shown = fighter.sprite.enabled;
         Play.Run("wait 0.1");
         Assert.NotEqual(shown, fighter.sprite.enabled);
+        Play.Run("key LeftArrow", "wait 1.4");
+        Assert.True(fighter.canGetHit || fighter.currentHealth < 3);
 
         while (!fighter.isDie) Play.Run("wait 0.1");
+        kills = DataScript.Instance.currentScore;
         Assert.False(Play.Shown("GameOverPanel"));
         Play.Run("wait 1.6");
         Assert.True(Play.Shown("GameOverPanel"));

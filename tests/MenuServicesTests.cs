@@ -1,4 +1,5 @@
 using System.Net;
+using System.Reflection;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
@@ -25,19 +26,22 @@ public class MenuServicesTests
     public void RemovedAdsStayRemovedAfterARestart()
     {
         Play.Launch();
+        Play.Run("click Unlock");
         Play.Restart();
         Play.Run("click Shop", "click BuyCoins");
         var store = (IStoreListener)Object.FindObjectsOfType<UnityIAP>()[0];
         store.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition(MenuScene.ProductIds[0], ProductType.Consumable))));
         Assert.False(Play.Shown("BuyRemoveAds"));
-        AdmobManager.Instance.ShowFullBanner();
+        FieldInfo lastTime = typeof(AdmobManager).GetField("lastTime", BindingFlags.Instance | BindingFlags.NonPublic);
+        lastTime.SetValue(AdmobManager.Instance, System.DateTime.UtcNow.AddSeconds(-31));
+        Play.Run("click CloseBuyCoins", "click CloseShop", "click Play", "wait 0.1", "click Pause", "click PauseQuit", "wait 0.1");
         Assert.DoesNotContain("[ad]", Play.Output.ToString());
 
         Play.Restart();
-        Assert.True(AdmobManager.Instance.isRemoveAds);
         Play.Run("click Shop", "click BuyCoins");
         Assert.False(Play.Shown("BuyRemoveAds"));
-        AdmobManager.Instance.ShowFullBanner();
+        lastTime.SetValue(AdmobManager.Instance, System.DateTime.UtcNow.AddSeconds(-31));
+        Play.Run("click CloseBuyCoins", "click CloseShop", "click Play", "wait 0.1", "click Pause", "click PauseQuit", "wait 0.1");
         Assert.DoesNotContain("[ad]", Play.Output.ToString());
     }
 

@@ -43,7 +43,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string state;
-        public float normalizedTime { get; internal set; }
 
         public bool IsName(string name) { return state == name; }
     }
@@ -82,9 +81,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            AnimationClip clip;
-            float length = state != null && clips.TryGetValue(state, out clip) && clip.length > 0 ? clip.length : 1f;
-            return new AnimatorStateInfo { state = state, normalizedTime = stateTime / length };
+            return new AnimatorStateInfo { state = state };
         }
 
         internal void Advance()

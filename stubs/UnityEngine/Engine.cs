@@ -304,7 +304,7 @@ namespace UnityEngine
 
         // ----- cloning -----
 
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -322,7 +322,6 @@ namespace UnityEngine
             }
             finally { building = wasBuilding; }
             copy.name = source.name + "(Clone)";
-            if (parent != null) copy.transform.SetParent(parent, false);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             if (!building && copy.activeInHierarchy) Activate(copy);

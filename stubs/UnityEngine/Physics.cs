@@ -67,17 +67,13 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D
@@ -94,7 +90,7 @@ namespace UnityEngine
                 if (!c.enabled) continue;
                 float t;
                 if (Enter(c.bounds, origin, dir, distance, out t))
-                    hits.Add(new RaycastHit2D { collider = c, distance = t, point = origin + dir * t });
+                    hits.Add(new RaycastHit2D { collider = c, distance = t });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
@@ -161,8 +157,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Engine.SendMessage(p.Key.gameObject, "OnCollisionEnter2D", new Collision2D { collider = p.Value, otherCollider = p.Key }, true);
-                    Engine.SendMessage(p.Value.gameObject, "OnCollisionEnter2D", new Collision2D { collider = p.Key, otherCollider = p.Value }, true);
+                    Engine.SendMessage(p.Key.gameObject, "OnCollisionEnter2D", new Collision2D { collider = p.Value }, true);
+                    Engine.SendMessage(p.Value.gameObject, "OnCollisionEnter2D", new Collision2D { collider = p.Key }, true);
                 }
             }
             foreach (var p in stay)

@@ -103,7 +103,7 @@ public static class Host
         var button = t.GetComponent<Button>();
         var toggle = t.GetComponent<Toggle>();
         float cooldown = t.GetComponentsInChildren<Image>().Where(i => i.transform != t).Select(i => i.fillAmount).DefaultIfEmpty(0f).Max();
-        if (button != null) line = "button " + t.name + (button.interactable ? "" : " (not interactable)") + (cooldown > 0 ? " (cooling down " + (int)(cooldown * 100) + "%)" : "");
+        if (button != null) line = "button " + t.name + (button.interactable ? "" : " (not interactable)") + ((int)(cooldown * 100) > 0 ? " (cooling down " + (int)(cooldown * 100) + "%)" : "");
         else if (toggle != null) line = "toggle " + t.name + (toggle.isOn ? " on" : " off");
         else if (text != null && text.enabled) line = "text " + t.name + ": " + text.text;
         else if (t.GetComponentsInChildren<Selectable>().Length + t.GetComponentsInChildren<Text>().Length > 0) line = "panel " + t.name;

@@ -174,30 +174,25 @@ public static class Enemies
 
     public static GameObject Boss(GameObject shot)
     {
-        GameObject go = Body("Boss");
+        var boss = Enemy<Boss>("Boss", 20, 1.8f);
+        GameObject go = boss.gameObject;
         go.GetComponent<BoxCollider2D>().size = new Vector2(1.4f, 2.4f);
-        var boss = go.AddComponent<Boss>();
-        boss.health = 20;
-        boss.moveSpeed = boss.origionalMoveSpeed = 1.8f;
+        boss.origionalMoveSpeed = 1.8f;
         boss.fastMoveSpeed = 3.5f;
         boss.moveName = "Running";
         boss.attackLength = 1f;
         boss.skillAttackLength = 3.5f;
-        boss.attackNames = new[] { "Attack" };
-        boss.smallDelayAfterAttack = 0.5f;
         boss.delayToReturnIdle = 0.8f;
         boss.delayAfterSkill = 0.8f;
+        boss.MAX_STUN_COOLDOWN = 0f;
         boss.DELAY_SKILL = 2f;
         boss.MaxHitCanGet = 3;
-        boss.deltaXPullback = 1f;
-        boss.speedPullBack = 8f;
         boss.longPullbackDistance = 3f;
         boss.fastSpeedPullBack = 10f;
         boss.origionalY = -1f;
         boss.xForce = 220f;
         boss.yForce = 300f;
         boss.canGetHit = true;
-        boss.isRunning = true;
         boss.skillObject = shot;
         boss.spawmSkillPoint = Kit.Obj("ShotPoint", go.transform).transform;
         go.GetComponent<ItemDrop>().coinValue = 50;

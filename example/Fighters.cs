@@ -313,15 +313,19 @@ public static class Fighters
     static AnimationClip[] Skill1Clips(Skill1 skill, float length, params string[] events)
     {
         skill.delayToReturnIdle = 0.2f;
-        string[] all = events.Concat(new[] { length.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AutoReturnIdleAfterSkill1" }).ToArray();
-        return new[] { Kit.Clip(skill.skillName, length, all), Kit.Clip(skill.skillName + "Super", length, all) };
+        return StateAndSuper(skill.skillName, length, "AutoReturnIdleAfterSkill1", events);
     }
 
     static AnimationClip[] Skill2Clips(Skill2 skill, float length, params string[] events)
     {
         skill.delayToReturnIdle = 0.2f;
-        string[] all = events.Concat(new[] { length.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AutoReturnIdleAfterSkill2" }).ToArray();
-        return new[] { Kit.Clip(skill.skillName, length, all), Kit.Clip(skill.skillName + "Super", length, all) };
+        return StateAndSuper(skill.skillName, length, "AutoReturnIdleAfterSkill2", events);
+    }
+
+    static AnimationClip[] StateAndSuper(string state, float length, string returnToIdle, string[] events)
+    {
+        string[] all = events.Concat(new[] { length.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + returnToIdle }).ToArray();
+        return new[] { Kit.Clip(state, length, all), Kit.Clip(state + "Super", length, all) };
     }
 
     static AnimationClip[] SecondSkill(int id, GameObject go)

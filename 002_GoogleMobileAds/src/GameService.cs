@@ -41,7 +41,7 @@ public class GameService : MonoBehaviour {
 
     public void SubmitScore()
     {
-        hiScore = PlayerPrefs.GetInt("HiScore");
+        hiScore = DataScript.Instance.GetHiScore();
         Social.ReportScore(hiScore, leaderBoardId, success => { });
     }
 

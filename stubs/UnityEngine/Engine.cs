@@ -186,12 +186,18 @@ namespace UnityEngine
         internal static void ComponentAdded(Component c)
         {
             var b = c as MonoBehaviour;
-            if (b != null && IsLive(c.gameObject) && c.gameObject.activeInHierarchy)
+            if (b != null && IsLive(c.gameObject) && c.gameObject.activeInHierarchy) Wake(b);
+        }
+
+        /// <summary>Awake the first time, then OnEnable if the behaviour is enabled.</summary>
+        static void Wake(MonoBehaviour b)
+        {
+            if (!b.awoken)
             {
                 b.awoken = true;
                 CallMessage(b, "Awake");
-                if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) CallMessage(b, "OnEnable");
             }
+            if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) CallMessage(b, "OnEnable");
         }
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
@@ -208,13 +214,7 @@ namespace UnityEngine
                 foreach (Animator a in go.components.OfType<Animator>()) a.Rebind();
                 foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
                 {
-                    if (b.destroyed || !go.activeInHierarchy) continue;
-                    if (!b.awoken)
-                    {
-                        b.awoken = true;
-                        CallMessage(b, "Awake");
-                    }
-                    if (b.enabled && !b.destroyed && go.activeInHierarchy) CallMessage(b, "OnEnable");
+                    if (!b.destroyed && go.activeInHierarchy) Wake(b);
                 }
             }
         }

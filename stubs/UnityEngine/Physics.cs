@@ -129,6 +129,8 @@ namespace UnityEngine
                 if (rb.velocity != Vector2.zero) rb.transform.position += (Vector3)(rb.velocity * dt);
             }
             List<Collider2D> colliders = Engine.Components<Collider2D>().Where(c => c.enabled).ToList();
+            Rigidbody2D[] bodies = colliders.Select(c => c.attachedBody).ToArray();
+            Bounds[] bounds = colliders.Select(c => c.bounds).ToArray();
             var now = new HashSet<long>();
             var enter = new List<KeyValuePair<Collider2D, Collider2D>>();
             var stay = new List<KeyValuePair<Collider2D, Collider2D>>();
@@ -137,10 +139,10 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D ra = a.attachedBody, rbB = b.attachedBody;
+                    Rigidbody2D ra = bodies[i], rbB = bodies[j];
                     if (ra != null && ra == rbB) continue;
                     if (!a.isTrigger && !b.isTrigger && ra == null && rbB == null) continue;
-                    if (!a.bounds.Overlaps2D(b.bounds)) continue;
+                    if (!bounds[i].Overlaps2D(bounds[j])) continue;
                     long key = ((long)a.instanceId << 32) | (uint)b.instanceId;
                     now.Add(key);
                     var pair = new KeyValuePair<Collider2D, Collider2D>(a, b);

@@ -169,7 +169,7 @@ public static class BattleScene
         ui.spriteBtnCenterForCharacter = Kit.Blanks("centre skill ", 22);
         ui.spriteHeadIconForCharacter = Kit.Blanks("head ", 22);
 
-        BuildOtherFamilyButtons(canvas);
+        if (DataScript.Instance.GetCurrentId() >= 16) BuildOtherFamilyButtons(canvas);
 
         ui.btnHealth = Disabled(Kit.Btn("UseHealth", canvas, null).gameObject.AddComponent<Btn_HealthItem>());
         ui.btnHealth.GetComponent<Button>().onClick.AddListener(ui.btnHealth.Use);
@@ -180,8 +180,8 @@ public static class BattleScene
         ui.btnMana.buttons = new[] { skill1Left.gameObject, skill1Right.gameObject, skill2Left.gameObject, skill2Right.gameObject, center.gameObject };
     }
 
-    /// <summary>The buttons of the fighters with the other skill family (AbstractSkill1, 2, 3 and
-    /// Centre), beside the first set.</summary>
+    /// <summary>The buttons of the other skill family (AbstractSkill1, 2, 3 and Centre), beside the
+    /// first set: only fighters 16-21 have those skills.</summary>
     static void BuildOtherFamilyButtons(Transform canvas)
     {
         var special = SkillButton<Skill1ButtonRight>("Skill1Special", canvas, 3f);

@@ -10,10 +10,13 @@ public class BattleTests
     [Fact]
     public void TheBattleStartsWithTheChosenFighterItsSkinsAndItsCooldowns()
     {
+        Play.Battle();
+        Assert.False(Play.Shown("Skill3Left"));
         Play.Launch();
         Play.Run("click Previous", "click Unlock", "click Play", "wait 2");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal("Fighter21", PlayerController.Instance.name);
+        Assert.True(Play.Shown("Skill3Left"));
         Assert.Equal("skill1 left 21", GameObject.Find("Skill1Left").GetComponent<Image>().sprite.name);
         Assert.Equal("head 21", GameObject.Find("FighterIcon").GetComponent<Image>().sprite.name);
         Assert.Equal(5 + 21 % 3, GameObject.Find("Skill1Right").GetComponent<Skill1Button>().coolTimeMax);

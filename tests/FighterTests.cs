@@ -65,7 +65,7 @@ public class FighterTests
             string[] buttons = id < 16 ? new[] { "Skill1Right", "Skill2Right", "SkillCenter" } : new[] { "Skill1Special", "Skill2Special", "Skill3Right", "CentreSpecial" };
             foreach (string button in buttons)
             {
-                foreach (AbstractButtonSkill skill in Object.FindObjectsOfType<AbstractButtonSkill>()) skill.BuffMana();
+                ReadySkills();
                 bool strikes = button != "SkillCenter" || !NoStrike.Contains(id);
                 EnemyScript enemy = strikes ? EnemyAhead(2.2f) : null;
                 player.ChangeDirection("right");

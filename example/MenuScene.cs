@@ -104,6 +104,7 @@ public static class MenuScene
         Kit.Btn("NoRate", bonus.demandPanel.transform, bonus.NoRate);
         bonus.normalRateButton = Kit.Btn("RateUs", canvas, screen.Rate, false).gameObject;
         bonus.rewardVideoBtn = Kit.Btn("FreeCoins", canvas, bonus.RewardVideoBtnClick, false).gameObject;
+        Kit.Btn("BonusCoins", canvas, bonus.GetBonusCoinButtonClick);
         bonus.rewardVideoPanel = Kit.Obj("RewardVideoPanel", canvas, false);
         bonus.rewardText = Kit.Txt("RewardText", bonus.rewardVideoPanel.transform);
         Kit.Btn("VideoYes", bonus.rewardVideoPanel.transform, bonus.ClickYes);

@@ -218,7 +218,9 @@ public class MenuTests
         Play.Restart();
         Assert.True(Play.Shown("RateUs"));
         Assert.False(Play.Shown("RatePanel"));
-        Play.Run("click FreeCoins");
+        Play.Run("click BonusCoins");
+        Assert.True(Play.Shown("RatePanel"));
+        Play.Run("click NoRate", "click FreeCoins");
         string offer = Play.Text("RewardText");
         int coins = int.Parse(offer.Split(' ')[6]);
         Assert.InRange(coins, 50, 99);

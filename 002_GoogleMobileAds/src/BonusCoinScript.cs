@@ -62,7 +62,6 @@ public class BonusCoinScript : MonoBehaviour {
     {
         SoundManager.Instance.MakeClickSound();
         demandPanel.SetActive(true);
-        demandPanel.SetActive(false);
     }
 
     public void RateButtonClick()

@@ -132,6 +132,24 @@ public class BattleTests
     }
 
     [Fact]
+    public void AWeakBossTeleportsAwayAfterItsAttackAndCanOnlyBeHitOnceItAppears()
+    {
+        Play.Battle();
+        Spawner.instance.enabled = false;
+        PlayerController.Instance.canGetHit = false;
+        BossSpawner.instance.GenEnemy(1);
+        Play.Run("wait 0.02");
+        Boss boss = Object.FindObjectsOfType<Boss>().Single();
+        boss.health = 10;
+        Animator animator = boss.GetComponent<Animator>();
+        for (int i = 0; i < 600 && !animator.GetCurrentAnimatorStateInfo(0).IsName("TeleportEscape"); i++) Play.Run("wait 0.02");
+        boss.Die(1);
+        Assert.Equal(10, boss.health);
+        while (animator.GetCurrentAnimatorStateInfo(0).IsName("TeleportEscape")) Play.Run("wait 0.02");
+        Assert.True(boss.canGetHit);
+    }
+
+    [Fact]
     public void RandomModeDrawsFromTheOddLevelTypesFromTheFirstLevel()
     {
         Play.Launch();

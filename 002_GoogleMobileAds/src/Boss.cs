@@ -157,6 +157,7 @@ public class Boss : PullbackableEnemy
     public void TeleportAfterAttack()
     {
         StopAllCoroutines();
+        ChangeStateNormal();
         animator.Play("TeleportEscape");
         canGetHit = false;
         if (currentSide == "right")
@@ -168,7 +169,6 @@ public class Boss : PullbackableEnemy
             currentSide = "right";
         }
         currentDelay = 0;
-        ChangeStateNormal();
     }
 
     protected override void SkillAttack()
@@ -489,6 +489,7 @@ public class Boss : PullbackableEnemy
         isTeleporting = false;
         isPullback = false;
         isAttacking = false;
+        canGetHit = true;
     }
 
     public void ChangeState()

@@ -101,6 +101,14 @@ public class BattleTests
         Assert.Equal("Enemy", phantom.tag);
         Assert.NotEqual(System.Math.Sign(phantomX), System.Math.Sign(phantom.transform.position.x));
         Assert.Equal(0, DataScript.Instance.currentScore);
+
+        Spawner.instance.GenEnemy(7);
+        Play.Run("wait 1.5");
+        var wraith = Object.FindObjectsOfType<AppearableEnemy>().Single();
+        wraith.Die(1);
+        bool floatUp = wraith.floatUp;
+        Play.Run("wait 1");
+        Assert.NotEqual(floatUp, wraith.floatUp);
     }
 
     /// <summary>Fights until at least one more enemy is killed; returns how many were.</summary>

@@ -277,6 +277,7 @@ public class EnemyScript : AbstractEnemyScript
             this.isStun = true;
             this.isRunning = false;
             this.StopAllCoroutines();
+            this.checkCallSwitchDirection = false;
             this.animator.Play("GetHit");
             this.stunCooldown = this.MAX_STUN_COOLDOWN;
 
@@ -326,6 +327,7 @@ public class EnemyScript : AbstractEnemyScript
             this.isStun = true;
             this.isRunning = false;
             this.StopAllCoroutines();
+            this.checkCallSwitchDirection = false;
             this.animator.Play("GetHit");
             this.stunCooldown = this.MAX_STUN_COOLDOWN;
 

@@ -176,6 +176,7 @@ public class RobotEnemy : AbstractEnemyScript {
             isStun = true;
             isRunning = false;
             StopAllCoroutines();
+            checkCallSwitchDirection = false;
             animator.Play("GetHit");
             StartCoroutine("PullBack");
         }
@@ -222,6 +223,7 @@ public class RobotEnemy : AbstractEnemyScript {
             isStun = true;
             isRunning = false;
             StopAllCoroutines();
+            checkCallSwitchDirection = false;
             animator.Play("GetHit");
             StartCoroutine("PullBack");
         }

@@ -71,14 +71,15 @@ public class FighterTests
                 player.ChangeDirection("right");
                 Play.Output.GetStringBuilder().Clear();
                 string where = "fighter " + id + " " + button;
+                var cooling = GameObject.Find(button).GetComponent<AbstractButtonSkill>();
                 Play.Run("click " + button);
                 Assert.True(player.isUsingSkill, "fighter " + id + " " + button + " starts");
+                Assert.True(cooling == null || cooling.coolTime > 0, where + " locks its button");
                 Play.Run("wait 4");
                 Assert.True(Idle(player) && !player.isUsingSkill, where + " ends in Idle");
                 Assert.True(Play.Output.ToString().Contains("[sound]"), where + " sounds");
                 Assert.DoesNotContain("[exception]", Play.Output.ToString());
                 if (strikes) Assert.True(Dead(enemy), where + " hits");
-                var cooling = GameObject.Find(button).GetComponent<AbstractButtonSkill>();
                 bool transformed = button == "SkillCenter" && (id == 8 || id == 13);
                 if (!transformed && (cooling is Skill1Button || cooling is Skill2Button || cooling is SkillCenterButton || cooling is Skill3Button))
                     Assert.True(cooling.coolTime > 0 && cooling.coolTime < cooling.coolTimeMax, where + " cools down again");

@@ -1,7 +1,7 @@
 /*
  * Right-only skill-1 button with its own static instance. It counts down exactly like the
  * two-sided buttons. A press that passes the checks turns AbstractSkill1 right and fires it, then
- * asks Skill1ButtonsControl to lock the paired buttons.
+ * asks Skill1ButtonsControl to lock the paired buttons and restarts its own countdown.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -66,6 +66,8 @@ public class Skill1ButtonRight : AbstractButtonSkill {
         AbstractSkill1.instance.TurnRight();
         AbstractSkill1.instance.UseSkill();
         Skill1ButtonsControl.instance.UseSkill();
+        canUseSkill = false;
+        coolTime = coolTimeMax;
     }
 
     public override void Refresh()

@@ -151,6 +151,8 @@ public class AdmobManager : MonoBehaviour
 	//request fullscreen banner
 	private void RequestInterstitial()
     {
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(fullAdsId);
 		interstitial.OnAdClosed += HandleOnFullAdsClose;
         AdRequest rq = new AdRequest.Builder().Build();

@@ -77,7 +77,7 @@ public class AppearableEnemy : EnemyScript
     {
         if (isDie)
             return;
-        if (Random.value > percent_skill_attack)
+        if (Random.value < percent_skill_attack)
         {
             animator.Play("SkillAttack");
         }

@@ -139,6 +139,7 @@ public class GameController : MonoBehaviour
 		AdmobManager.Instance.ShowBanner();
 
 		DataScript.Instance.AddCoin(currentCoin);
+		Time.timeScale = 1;
 		Application.LoadLevel(0);
 	}
 	

@@ -31,6 +31,6 @@ public class Skill1ButtonsControl : MonoBehaviour {
         skillButtons[1].foreGround.fillAmount = 1;
         skillButtons[1].isRunningCoolDown = false;
         skillButtons[1].canUseSkill = false;
-        skillButtons[1].coolTime = skillButtons[0].coolTimeMax;
+        skillButtons[1].coolTime = skillButtons[1].coolTimeMax;
     }   
 }

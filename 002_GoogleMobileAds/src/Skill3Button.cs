@@ -1,7 +1,7 @@
 /*
  * Skill-3 button for one side. A press that passes the checks turns AbstractSkill3 toward that
- * side and fires it, then Skill3ButtonsControl locks both sides. This button's Update does not
- * read isRunningCoolDown, so the countdown runs whenever coolTime is above zero.
+ * side and fires it, then Skill3ButtonsControl locks both sides and pauses their countdowns until
+ * Refresh is called.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,9 +21,7 @@ public class Skill3Button : AbstractButtonSkill {
     // Update is called once per frame
     void Update()
     {
-        // With no pause flag, the countdown restarts on the frame after
-        // Skill3ButtonsControl.UseSkill resets coolTime, and Refresh has no effect on it.
-        if (coolTime > 0)
+        if (isRunningCoolDown && coolTime > 0)
         {
             coolTime -= Time.deltaTime;
             // With coolTimeMax 4 and 1 second left, the fill is 0.25.

@@ -24,8 +24,8 @@ public class Skill3ButtonsControl : AbstractButtonSkill {
         skillButtons[1].Refresh();
     }
     /// <summary>
-    /// Both buttons are filled, disabled and given a full coolTime. Skill3Button ignores the
-    /// isRunningCoolDown flag, so both countdowns start again right away.
+    /// Both buttons are filled, disabled, paused and given a full coolTime, so both countdowns
+    /// restart from the top when Refresh is called.
     /// </summary>
     public void UseSkill()
     {
@@ -36,6 +36,6 @@ public class Skill3ButtonsControl : AbstractButtonSkill {
         skillButtons[1].foreGround.fillAmount = 1;
         skillButtons[1].isRunningCoolDown = false;
         skillButtons[1].canUseSkill = false;
-        skillButtons[1].coolTime = skillButtons[0].coolTimeMax;
+        skillButtons[1].coolTime = skillButtons[1].coolTimeMax;
     }
 }

@@ -359,6 +359,7 @@ public class SoundManager : MonoBehaviour
         // Writes 1 for on and 0 for off, the same encoding that Awake checks when it reads the
         // setting.
         PlayerPrefs.SetInt("Sound", isSoundEnable ? 1 : 0);
+        PlayerPrefs.Save();
     }
 
     void OnApplicationQuit()

@@ -34,6 +34,6 @@ public class ThrowButtonsControl : AbstractButtonSkill {
         throwButtons[1].foreGround.fillAmount = 1;
         throwButtons[1].isRunningCoolDown = false;
         throwButtons[1].canUseSkill = false;
-        throwButtons[1].coolTime = throwButtons[0].coolTimeMax;
+        throwButtons[1].coolTime = throwButtons[1].coolTimeMax;
     }
 }

@@ -73,7 +73,7 @@ public class FighterTests
                 string where = "fighter " + id + " " + button;
                 var cooling = GameObject.Find(button).GetComponent<AbstractButtonSkill>();
                 Play.Run("click " + button);
-                Assert.True(player.isUsingSkill, "fighter " + id + " " + button + " starts");
+                Assert.True(player.isUsingSkill, where + " starts");
                 Assert.True(cooling == null || cooling.coolTime > 0, where + " locks its button");
                 Play.Run("wait 4");
                 Assert.True(Idle(player) && !player.isUsingSkill, where + " ends in Idle");

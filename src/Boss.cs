@@ -203,8 +203,7 @@ public class Boss : PullbackableEnemy
         {
             deltaX = longPullbackDistance;
         }
-        Vector2 v = new Vector2(curX + deltaX, transform.position.y);
-        Vector2 targetPoint = v;
+        Vector2 targetPoint = new Vector2(curX + deltaX, transform.position.y);
         while ((currentDirection == "right") ? transform.position.x > targetPoint.x : (transform.position.x < targetPoint.x) && !isDie)
         {
             transform.position = Vector3.MoveTowards(transform.position, targetPoint, fastSpeedPullBack * Time.deltaTime);

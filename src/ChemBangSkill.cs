@@ -22,6 +22,6 @@ public class ChemBangSkill : AbstractSkill1
     public void GenSkillEffect()
     {
         SoundManager.Instance.MakeSwordSound();
-        GameObject skillEffectObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
     }
 }

@@ -170,17 +170,16 @@ public class EnemyScript : AbstractEnemyScript
 
     public void Shoot()
     {
-        var newTowerInstance = Instantiate(this.skillObject, this.spawmSkillPoint.position, this.spawmSkillPoint.rotation);
-        var sendComp = newTowerInstance as GameObject;
+        var skill = Instantiate(this.skillObject, this.spawmSkillPoint.position, this.spawmSkillPoint.rotation);
 
         Debug.Log(this.transform.rotation.y);
         if (this.transform.rotation.y != 0)
         {
-            sendComp.SendMessage("SetSide", "right");
+            skill.SendMessage("SetSide", "right");
         }
         else
         {
-            sendComp.SendMessage("SetSide", "left");
+            skill.SendMessage("SetSide", "left");
 
         }
     }
@@ -262,8 +261,8 @@ public class EnemyScript : AbstractEnemyScript
 
     public override void Die()
     {
-        const float xForce = (float)220.0;
-        const float yForce = (float)300.0;
+        const float xForce = 220f;
+        const float yForce = 300f;
 
         if (this.isDie)
         {
@@ -312,8 +311,8 @@ public class EnemyScript : AbstractEnemyScript
 
     public override void Die(int damage)
     {
-        const float xForce = (float)220.0;
-        const float yForce = (float)300.0;
+        const float xForce = 220f;
+        const float yForce = 300f;
 
         if (this.isDie)
         {
@@ -363,8 +362,8 @@ public class EnemyScript : AbstractEnemyScript
 
     public override void DieBySkill()
     {
-        const float xForce = (float)220.0;
-        const float yForce = (float)300.0;
+        const float xForce = 220f;
+        const float yForce = 300f;
 
         if (this.isDie)
         {
@@ -507,7 +506,7 @@ public class EnemyScript : AbstractEnemyScript
         {
             if (other.tag == "BoxPointRight")
             {
-                var posReturn = (Vector2)BoxPointLeft.instance.gameObject.transform.position;
+                var posReturn = BoxPointLeft.instance.gameObject.transform.position;
                 this.gameObject.transform.position = new Vector2(posReturn.x, this.transform.position.y);
             }
         }
@@ -515,7 +514,7 @@ public class EnemyScript : AbstractEnemyScript
         {
             if (other.tag == "BoxPointLeft")
             {
-                var posReturn = (Vector2)BoxPointRight.instance.gameObject.transform.position;
+                var posReturn = BoxPointRight.instance.gameObject.transform.position;
                 this.gameObject.transform.position = new Vector2(posReturn.x, this.transform.position.y);
             }
         }

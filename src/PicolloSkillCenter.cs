@@ -59,7 +59,7 @@ public class PicolloSkillCenter : SkillCenter
     public void SumonMiniBomb()
     {
 
-        GameObject miniBombObject = Instantiate(miniBomb, miniBombTransform.position, miniBombTransform.rotation) as GameObject;
+        Instantiate(miniBomb, miniBombTransform.position, miniBombTransform.rotation);
         SoundManager.Instance.MakeSmallBlastSound();
     }
     public override void AutoReturnIdleAfterSkillCenter()

@@ -140,7 +140,7 @@ public class PlayerController : AbstractPlayerController
         // Bobbing runs only while no dash or skill is in progress.
         if(!isUsingSkill) {
             //Flying
-            Vector2 target = (Vector2) transform.position;
+            Vector2 target = transform.position;
             if (floatUp) {
                 target.y += floatSpeed * Time.deltaTime;
             } else {
@@ -451,7 +451,7 @@ public class PlayerController : AbstractPlayerController
         DataScript.Instance.UseItem();
         UI_Item.instance.UpdateItem();
 
-        GameObject item = Instantiate(throwItem, throwPosition.position, throwPosition.rotation) as GameObject;
+        Instantiate(throwItem, throwPosition.position, throwPosition.rotation);
         StartCoroutine("AutoReturnIdleAfterThrow");
     }
 
@@ -555,11 +555,11 @@ public class PlayerController : AbstractPlayerController
 	}
 
     /// <summary>
-    /// Scales the bar's x by the health fraction; 2 of 5 gives 0.4. The float casts keep integer
+    /// Scales the bar's x by the health fraction; 2 of 5 gives 0.4. The float cast keeps integer
     /// division from rounding it to 0.
     /// </summary>
     public void UpdateHealthBar() {
-        float percent = (float)currentHealth / (float)maxHealth;
+        float percent = (float)currentHealth / maxHealth;
         healthBar.transform.localScale = new Vector3(percent, 1, 1);
     }
 

@@ -51,8 +51,7 @@ public class RobotEnemy : AbstractEnemyScript {
         Vector2 newPosition = transform.position;
         if (isRunning && !isAttacking && !isDie)
         {
-            var changeX = moveSpeed * GetIntDirection() * Time.deltaTime;
-            newPosition.x += changeX;
+            newPosition.x += moveSpeed * GetIntDirection() * Time.deltaTime;
         }
 
         // Add floating

@@ -11,8 +11,7 @@ public class Skill1Info
     public Skill1Info()
     {
         string filePath = "Skill1";
-        Skill1Container temp = Skill1Container.Load(filePath);
-        levels = temp.skill1s;
+        levels = Skill1Container.Load(filePath).skill1s;
     }
 
     public int GetTime(int id)

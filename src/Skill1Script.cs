@@ -21,6 +21,6 @@ public class Skill1Script : AbstractSkill1
     }
     public void GenSkillEffect(){
        SoundManager.Instance.MakeLightingSound();
-      GameObject skillEffectObject = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+      Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
     }
 }

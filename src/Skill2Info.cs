@@ -11,8 +11,7 @@ public class Skill2Info
     public Skill2Info()
     {
         string filePath = "Skill2";
-        Skill2Container temp = Skill2Container.Load(filePath);
-        levels = temp.skill2s;
+        levels = Skill2Container.Load(filePath).skill2s;
     }
 
     public int GetTime(int id)

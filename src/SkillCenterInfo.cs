@@ -11,8 +11,7 @@ public class SkillCenterInfo
     public SkillCenterInfo()
     {
         string filePath = "SkillCenter";
-        SkillCenterContainer temp = SkillCenterContainer.Load(filePath);
-        levels = temp.skillCenters;
+        levels = SkillCenterContainer.Load(filePath).skillCenters;
     }
 
     public int GetTime(int id)

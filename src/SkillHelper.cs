@@ -20,7 +20,7 @@ public class SkillHelper : MonoBehaviour
     }
 
     public void SumonDestroyableObject(int i) {
-        GameObject gameObject = Instantiate(objects[i], transforms[i].position, transforms[i].rotation) as GameObject;
+        Instantiate(objects[i], transforms[i].position, transforms[i].rotation);
     }
 
     public void SetBatTu() {

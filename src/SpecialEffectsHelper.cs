@@ -53,25 +53,25 @@ public class SpecialEffectsHelper : MonoBehaviour
     public void GenCoin(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = Instantiate(coin, pos, Quaternion.identity);
+        Instantiate(coin, pos, Quaternion.identity);
     }
 
     public void GenWeapon(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = Instantiate(weapon, pos, Quaternion.identity);
+        Instantiate(weapon, pos, Quaternion.identity);
     }
 
     public void GenHealth(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = Instantiate(health, pos, Quaternion.identity);
+        Instantiate(health, pos, Quaternion.identity);
     }
 
     public void GenMana(Vector3 position)
     {
         Vector3 pos = new Vector3(position.x, 0.4f, position.z);
-        GameObject gameObject = Instantiate(mana, pos, Quaternion.identity);
+        Instantiate(mana, pos, Quaternion.identity);
     }
 
     /// <summary>

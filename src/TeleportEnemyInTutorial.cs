@@ -82,8 +82,8 @@ public class TeleportEnemyInTutorial : EnemyInTutorial
         TutorialControler.instance.ChangeSide();
         TutorialControler.instance.ShowHand();
         SoundManager.Instance.MakeTeleportSound();
-        Vector3 teleportPositionRight = new Vector3((PlayerController.Instance).transform.position.x - teleportDistance, gameObject.transform.position.y, 0);
-        Vector3 teleportPositionLeft = new Vector3((PlayerController.Instance).transform.position.x + teleportDistance, gameObject.transform.position.y, 0);
+        Vector3 teleportPositionRight = new Vector3(PlayerController.Instance.transform.position.x - teleportDistance, gameObject.transform.position.y, 0);
+        Vector3 teleportPositionLeft = new Vector3(PlayerController.Instance.transform.position.x + teleportDistance, gameObject.transform.position.y, 0);
 
         if (currentSide == "right")
         {

@@ -66,13 +66,13 @@ public class TienSkillCenter : SkillCenter
     /// starting height.
     /// </summary>
     public void Fly() {
-        Vector2 target = (Vector2)transform.position;
+        Vector2 target = transform.position;
         target.y += deltaYFly;
         transform.position = target;
     }
 
     public void FlyBack() {
-        Vector2 target = (Vector2)transform.position;
+        Vector2 target = transform.position;
         target.y -= deltaYFly;
         transform.position = target;
         txtScore.enabled = true;

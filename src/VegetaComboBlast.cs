@@ -24,7 +24,7 @@ public class VegetaComboBlast : SkillCenter {
 	}
 	
 	public void GenSmallBlast(){
-		GameObject blast = Instantiate(smallBlast, skillTransform.position, skillTransform.rotation) as GameObject;
+		Instantiate(smallBlast, skillTransform.position, skillTransform.rotation);
 		SoundManager.Instance.MakeSmallBlastSound();
 	}
 	

@@ -69,9 +69,9 @@ public class AdmobManager : MonoBehaviour
 	{
 		DateTime curTime = DateTime.UtcNow;
 		TimeSpan diff = curTime - lastTime;
-		double timeLeft = diff.TotalMilliseconds;
+		double elapsedMilliseconds = diff.TotalMilliseconds;
 		//player only see full banner every 30s
-		if(timeLeft > 30000)
+		if(elapsedMilliseconds > 30000)
 		{
 			lastTime = curTime;
 			ShowFullBanner();
@@ -235,9 +235,9 @@ public class AdmobManager : MonoBehaviour
 	{
 		DateTime curTime = DateTime.UtcNow;
 		TimeSpan diff = curTime - lastVideoTime;
-		double timeLeft = diff.TotalMilliseconds;
+		double elapsedMilliseconds = diff.TotalMilliseconds;
 		//player only see reward button every 30s
-		if(timeLeft > 30000)
+		if(elapsedMilliseconds > 30000)
 		{
 			lastVideoTime = curTime;
 			return true;

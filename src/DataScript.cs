@@ -112,8 +112,8 @@ public class DataScript : MonoBehaviour
 	
 	public  bool IsEnableRandomMode()
 	{
-		int ramdom = PlayerPrefs.GetInt("randomMode");
-		if(ramdom == 0)
+		int randomMode = PlayerPrefs.GetInt("randomMode");
+		if(randomMode == 0)
 			return false;
 		else
 			return true;

@@ -53,21 +53,21 @@ public class GeneratorBackgroundScript : MonoBehaviour {
 	void FixedUpdate () {
         GenerateBackgroundIfRequired();
 	}
-    void AddBackgroundRight(float farhtestBackgroundEndX) {
-        GameObject temp = Instantiate(background);
-        temp.GetComponent<BackgroundScript>().SetSprite(typeBackground);
+    void AddBackgroundRight(float farthestBackgroundEndX) {
+        GameObject newBackground = Instantiate(background);
+        newBackground.GetComponent<BackgroundScript>().SetSprite(typeBackground);
         float backgroundTextureWidth = screenWidth;
-        float backgroundPositionX = farhtestBackgroundEndX + backgroundTextureWidth;
-        temp.transform.position = new Vector3(backgroundPositionX, backGroundY, 0);
-        currentBackgrounds.Add(temp);
+        float backgroundPositionX = farthestBackgroundEndX + backgroundTextureWidth;
+        newBackground.transform.position = new Vector3(backgroundPositionX, backGroundY, 0);
+        currentBackgrounds.Add(newBackground);
     }
     void AddBackgroundLeft(float minX) {
-        GameObject temp = Instantiate(background);
-        temp.GetComponent<BackgroundScript>().SetSprite(typeBackground);
+        GameObject newBackground = Instantiate(background);
+        newBackground.GetComponent<BackgroundScript>().SetSprite(typeBackground);
         float backgroundTextureWidth = screenWidth;
         float backgroundPositionX = minX - backgroundTextureWidth;
-        temp.transform.position = new Vector3(backgroundPositionX, backGroundY, 0);
-        currentBackgrounds.Add(temp);
+        newBackground.transform.position = new Vector3(backgroundPositionX, backGroundY, 0);
+        currentBackgrounds.Add(newBackground);
     }
     void GenerateBackgroundIfRequired() {
         List<GameObject> deleteBackground = new List<GameObject>();

@@ -78,7 +78,7 @@ public class PlayerControler2 : PlayerController {
 
 	public override void CastAttack()
 	{	 
-		var gotAnimal = false;
+		var hasSuccessAttack = false;
 		hits = detector.DetectedCollision(rayOrigion.position, currentDirection == "right" ? Vector2.right : Vector2.left, attackLength);
 		if(hits.Length > 1)
 		{
@@ -89,14 +89,14 @@ public class PlayerControler2 : PlayerController {
 					SoundManager.Instance.MakeRandomHitSound();
 					SpecialEffectsHelper.Instance.GenRandomEffect(target_i.collider.gameObject);
 					target_i.collider.gameObject.GetComponent<AbstractEnemyScript>().Die();
-					if(!gotAnimal){
-						gotAnimal = true;
+					if(!hasSuccessAttack){
+						hasSuccessAttack = true;
 						delayToReturnIdle = DELAY_HIT;
 					}
 				}
 			}
 
-			if(gotAnimal){
+			if(hasSuccessAttack){
 				isAttacking = false;
 				delayToReturnIdle = DELAY_HIT;
 				FinishAttack();

@@ -99,7 +99,7 @@ public class PlayerController : AbstractPlayerController
     public float blinkTime = 0.1f;
     public float delayThrow = 0.15f;
 
-    public static float INVISiBLE_COOLDOWN = 1.5f;
+    public static float INVISIBLE_COOLDOWN = 1.5f;
 
     /// <summary>
     /// Calls the base Awake first, then caches components and records the normal speed, attack
@@ -489,7 +489,7 @@ public class PlayerController : AbstractPlayerController
     /// </summary>
     public IEnumerator BlinkOut() {
         canGetHit = false;
-        invisibleTime = INVISiBLE_COOLDOWN;
+        invisibleTime = INVISIBLE_COOLDOWN;
         double i = 0;
         while(i < 1) {
             sprite.enabled = !sprite.enabled;
@@ -514,8 +514,8 @@ public class PlayerController : AbstractPlayerController
 
         // The push force: an attack from "right" gives (-220, 300) and any other side gives (220,
         // 300).
-        float heso = 220f;
-        float velocityY = 300f;
+        float xForce = 220f;
+        float yForce = 300f;
 
         if (isDie) {
             return;
@@ -543,11 +543,11 @@ public class PlayerController : AbstractPlayerController
             if(directionOfAttack == "right") {
                 ChangeDirection("right");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(-heso, velocityY));
+                rig2D.AddForce(new Vector2(-xForce, yForce));
             } else {
                 ChangeDirection("left");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(heso, velocityY));
+                rig2D.AddForce(new Vector2(xForce, yForce));
             }
             GameController.Instance.StartCoroutine("GameOver");
         }

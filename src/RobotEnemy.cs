@@ -162,8 +162,8 @@ public class RobotEnemy : AbstractEnemyScript {
 
     public override void Die()
     {
-        float distance = 220f;
-        float height = 300f;
+        float xForce = 220f;
+        float yForce = 300f;
 
         if (isDie)
         {
@@ -194,13 +194,13 @@ public class RobotEnemy : AbstractEnemyScript {
             {
                 ChangeDirection("left");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(distance, height));
+                rig2D.AddForce(new Vector2(xForce, yForce));
             }
             else
             {
                 ChangeDirection("right");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(-distance, height));
+                rig2D.AddForce(new Vector2(-xForce, yForce));
             }
 
             RealDie();
@@ -209,8 +209,8 @@ public class RobotEnemy : AbstractEnemyScript {
 
     public override void Die(int damage)
     {
-        float distance = 220f;
-        float height = 300f;
+        float xForce = 220f;
+        float yForce = 300f;
 
         if (isDie)
         {
@@ -241,13 +241,13 @@ public class RobotEnemy : AbstractEnemyScript {
             {
                 ChangeDirection("left");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(distance, height));
+                rig2D.AddForce(new Vector2(xForce, yForce));
             }
             else
             {
                 ChangeDirection("right");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(-distance, height));
+                rig2D.AddForce(new Vector2(-xForce, yForce));
             }
 
             RealDie();
@@ -256,8 +256,8 @@ public class RobotEnemy : AbstractEnemyScript {
 
     public override void DieBySkill()
     {
-        float distance = 220f;
-        float height = 300f;
+        float xForce = 220f;
+        float yForce = 300f;
 
         if (isDie)
         {
@@ -277,13 +277,13 @@ public class RobotEnemy : AbstractEnemyScript {
         {
             ChangeDirection("left");
             animator.Play("Dying");
-            rig2D.AddForce(new Vector2(distance, height));
+            rig2D.AddForce(new Vector2(xForce, yForce));
         }
         else
         {
             ChangeDirection("right");
             animator.Play("Dying");
-            rig2D.AddForce(new Vector2(-distance, height));
+            rig2D.AddForce(new Vector2(-xForce, yForce));
         }
 
         RealDie();

@@ -186,7 +186,7 @@ public class Boss : PullbackableEnemy
     {
         yield return new WaitForSeconds(delayAfterSkill);
         animator.Play("Idle");
-        yield return new WaitForSeconds(delayToReturnIdle-0.3f);
+        yield return new WaitForSeconds(delayToReturnIdle-DELAY_TO_RETURN_IDLE);
         isAttacking = false;
     }
 

@@ -237,7 +237,7 @@ public class EnemyScript : AbstractEnemyScript
         yield return new WaitForSeconds(this.delayAfterSkill);
         this.animator.Play("Idle");
         this.isUsingSkill = false;
-        yield return new WaitForSeconds(delayToReturnIdle - 0.3f);
+        yield return new WaitForSeconds(delayToReturnIdle - DELAY_TO_RETURN_IDLE);
         this.isAttacking = false;
         if (!this.isNearPlayer)
         {
@@ -250,7 +250,7 @@ public class EnemyScript : AbstractEnemyScript
         yield return new WaitForSeconds(smallDelayAfterAttack);
         this.animator.Play("Idle");
         this.isUsingSkill = false;
-        yield return new WaitForSeconds(delayToReturnIdle - 0.3f);
+        yield return new WaitForSeconds(delayToReturnIdle - DELAY_TO_RETURN_IDLE);
         this.isAttacking = false;
 
         if (!this.isNearPlayer)

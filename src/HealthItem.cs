@@ -22,8 +22,8 @@ public class HealthItem : Item {
 
 	public override void AddItem(){
 		currentNum++;
-		if (currentNum >= 5) {
-			currentNum =5;
+		if (currentNum >= MAX_NUM) {
+			currentNum =MAX_NUM;
 		}
 		SaveData (currentNum);
 		SetTxtNumHealth (currentNum);

@@ -152,7 +152,7 @@ public class RobotEnemy : AbstractEnemyScript {
         yield return new WaitForSeconds(smallDelayAfterAttack);
         animator.Play("Idle");
         isUsingSkill = false;
-        yield return new WaitForSeconds(delayToReturnIdle - 0.3f);
+        yield return new WaitForSeconds(delayToReturnIdle - DELAY_TO_RETURN_IDLE);
         isAttacking = false;
         if (!isNearPlayer)
         {
